@@ -88,6 +88,7 @@ public class LevelControl: MonoBehaviour
 		if(show)
 		{
 			Map.SetActive(true);
+			IndicatorDistance.isShowingMap = true;
 			InputControl.lockControls = true;
 			GameStatusChange(GameStatus.defaultStatus);
 		}

@@ -29,13 +29,17 @@ public class MenuGUIManager : MonoBehaviour
 		musicOn.SetActive(status);
 		
 		// Set by LevelControl.MenuButton_Click and deleted after reading, so it applies once. The
-		// back call changes panels only if the map, settings or quit panel is active.
+		// back call changes panels only if the map, settings or quit panel is active; "Level" also
+		// sets the current mode's panel flag read below.
 		if(PlayerPrefs.HasKey("MenuWindow"))
 		{
 			if(PlayerPrefs.GetString("MenuWindow")=="Level")
 			{
 				MenuBackButton_Click();
-				
+				if(PlayerPrefs.GetInt("DesertAndJungle")==1)
+					PlayerPrefs.SetInt("JungleModePanel",1);
+				else if(PlayerPrefs.GetInt("DesertAndJungle")==2)
+					PlayerPrefs.SetInt("DesertModepanel",1);
 			}
 			PlayerPrefs.DeleteKey("MenuWindow");
 		}
@@ -66,7 +70,7 @@ public class MenuGUIManager : MonoBehaviour
 		// Escape is ignored once a level load has begun.
 		if(Input.GetKeyDown(KeyCode.Escape) && Level==null)
 		{
-			if(LiveView.activeInHierarchy)
+			if(LiveView.activeInHierarchy && !SettingsPanel.activeInHierarchy)
 			{
 				MenuQuitButton_Click();
 				AdsManager.Instance.showHeyzap();

@@ -10,7 +10,7 @@ public class MyLevels : MonoBehaviour {
     {
 		if(PlayerPrefs.GetInt("DesertAndJungle")==1)
 		{
-			int x = PlayerPrefs.GetInt("lvl");
+			int x = PlayerPrefs.GetInt("currentLevel");
 			// Unlocks buttons 0 through the saved index inclusive, e.g. 2 unlocks three. The index
 			// must stay below lockss.Length.
 			for(int i = 0; i <= x; i ++)
@@ -20,7 +20,7 @@ public class MyLevels : MonoBehaviour {
 		}
 		else if(PlayerPrefs.GetInt("DesertAndJungle")==2)
 		{
-			int x = PlayerPrefs.GetInt("Desert");
+			int x = PlayerPrefs.GetInt("DesertcurrentLevel");
 			for(int i = 0; i <= x; i ++)
 			{
 				lockss[i].SetActive(false);

@@ -34,7 +34,7 @@ public class ShopLockManager : MonoBehaviour {
 
     }
 	/// <summary>
-	/// Runs 101 steps of 0.01, 0.02 s apart, about 2 s in all. Scrollbar value clamps to 0..1.
+	/// Runs 101 steps of 0.01, one a frame, so it also runs while paused. Scrollbar value clamps to 0..1.
 	/// </summary>
 	IEnumerator scrollSlow(bool up)
     {
@@ -50,7 +50,7 @@ public class ShopLockManager : MonoBehaviour {
                 sb.value -= 0.01f;
             }
             scrol++;
-            yield return new WaitForSeconds(0.02f);
+            yield return null;
         }  
     }
 }
