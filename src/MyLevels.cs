@@ -10,18 +10,18 @@ public class MyLevels : MonoBehaviour {
     {
 		if(PlayerPrefs.GetInt("DesertAndJungle")==1)
 		{
-			int x = PlayerPrefs.GetInt("currentLevel");
+			int currLevel = PlayerPrefs.GetInt("currentLevel");
 			// Unlocks buttons 0 through the saved index inclusive, e.g. 2 unlocks three. The index
 			// must stay below lockss.Length.
-			for(int i = 0; i <= x; i ++)
+			for(int i = 0; i <= currLevel; i ++)
 			{
 				lockss[i].SetActive(false);
 			}
 		}
 		else if(PlayerPrefs.GetInt("DesertAndJungle")==2)
 		{
-			int x = PlayerPrefs.GetInt("DesertcurrentLevel");
-			for(int i = 0; i <= x; i ++)
+			int currLevel = PlayerPrefs.GetInt("DesertcurrentLevel");
+			for(int i = 0; i <= currLevel; i ++)
 			{
 				lockss[i].SetActive(false);
 			}
