@@ -38,8 +38,8 @@ public class ShopLockManager : MonoBehaviour {
 	/// </summary>
 	IEnumerator scrollSlow(bool up)
     {
-        float scrol = 0;
-		while(scrol <= 100)
+        float step = 0;
+		while(step <= 100)
         {
             if(up)
             {
@@ -49,7 +49,7 @@ public class ShopLockManager : MonoBehaviour {
             {
                 sb.value -= 0.01f;
             }
-            scrol++;
+            step++;
             yield return null;
         }  
     }
