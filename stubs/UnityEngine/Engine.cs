@@ -32,8 +32,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			frame++;
-			Time.deltaTime = Time.timeScale / 30f;
-			time += Time.deltaTime;
+			time += Time.timeScale / 30f;
 			if (loading != null && (loading.progress += 0.25f) >= 1f)
 			{
 				foreach (GameObject g in Objects.ToList())
@@ -144,7 +143,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float timeScale = 1, deltaTime, fixedDeltaTime = 0.02f;
+		public static float timeScale = 1, fixedDeltaTime = 0.02f;
 	}
 
 	public enum KeyCode { Escape, Mouse0 }
