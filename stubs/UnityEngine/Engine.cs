@@ -33,32 +33,32 @@ namespace UnityEngine
 		{
 			frame++;
 			time += Time.timeScale / 30f;
-			if (loading != null && (loading.progress += 0.25f) >= 1f)
+			if(loading != null && (loading.progress += 0.25f) >= 1f)
 			{
-				foreach (GameObject g in Objects.ToList())
+				foreach(GameObject g in Objects.ToList())
 					Object.Destroy(g);
 				Application.loadedLevel = loading.level;
 				loading = null;
 				Scenes[Application.loadedLevel]();
 			}
-			foreach (MonoBehaviour b in Behaviours().Where(b => !b.awoken && b.gameObject.activeInHierarchy))
+			foreach(MonoBehaviour b in Behaviours().Where(b => !b.awoken && b.gameObject.activeInHierarchy))
 			{
 				b.awoken = true;
 				Call(b, Method(b.GetType(), "Awake"), null);
 			}
-			foreach (MonoBehaviour b in Behaviours().Where(b => b.awoken && !b.started))
-				if (b.enabled && b.gameObject.activeInHierarchy)
+			foreach(MonoBehaviour b in Behaviours().Where(b => b.awoken && !b.started))
+				if(b.enabled && b.gameObject.activeInHierarchy)
 				{
 					b.started = true;
 					Call(b, Method(b.GetType(), "Start"), null);
 				}
-			foreach (MonoBehaviour b in Behaviours().Where(b => b.started))
-				if (b && b.enabled && b.gameObject.activeInHierarchy)
+			foreach(MonoBehaviour b in Behaviours().Where(b => b.started))
+				if(b && b.enabled && b.gameObject.activeInHierarchy)
 					Call(b, Method(b.GetType(), "Update"), null);
-			foreach (Routine r in routines.ToList())
-				if (!r.owner)
+			foreach(Routine r in routines.ToList())
+				if(!r.owner)
 					routines.Remove(r);
-				else if (r.frame < frame && time >= r.due)
+				else if(r.frame < frame && time >= r.due)
 					Step(r);
 			keys.Clear();
 		}
@@ -71,11 +71,11 @@ namespace UnityEngine
 		/// </summary>
 		public static MethodInfo Method(Type type, string name)
 		{
-			for (; type != null; type = type.BaseType)
+			for(; type != null; type = type.BaseType)
 			{
 				MethodInfo m = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
-				if (m != null)
+				if(m != null)
 					return m;
 			}
 			return null;
@@ -90,7 +90,7 @@ namespace UnityEngine
 			{
 				return method == null ? null : method.Invoke(target, method.GetParameters().Length == 0 ? null : new[] { value });
 			}
-			catch (TargetInvocationException e)
+			catch(TargetInvocationException e)
 			{
 				Debug.Log(e.InnerException.GetType().Name + ": " + e.InnerException.Message);
 				return null;
@@ -100,10 +100,10 @@ namespace UnityEngine
 		internal static bool Send(GameObject g, string name, object value)
 		{
 			bool received = false;
-			foreach (Component c in g.components.ToList())
+			foreach(Component c in g.components.ToList())
 			{
 				MethodInfo m = Method(c.GetType(), name);
-				if (m != null)
+				if(m != null)
 				{
 					received = true;
 					Call(c, m, value);
@@ -114,14 +114,14 @@ namespace UnityEngine
 
 		internal static void Run(MonoBehaviour owner, IEnumerator steps)
 		{
-			if (steps != null)
+			if(steps != null)
 				Step(new Routine { owner = owner, steps = steps });
 		}
 
 		static void Step(Routine r)
 		{
 			routines.Remove(r);
-			if (!r.steps.MoveNext())
+			if(!r.steps.MoveNext())
 				return;
 			WaitForSeconds wait = r.steps.Current as WaitForSeconds;
 			r.due = time + (wait == null ? 0 : wait.seconds);
@@ -135,7 +135,7 @@ namespace UnityEngine
 		internal static void Log(object message)
 		{
 			string line = "" + message;
-			if (line != lastLine)
+			if(line != lastLine)
 				Console.WriteLine(line);
 			lastLine = line;
 		}
@@ -195,7 +195,7 @@ namespace UnityEngine
 
 		static AsyncOperation Load(int index, float progress)
 		{
-			if (!Engine.Scenes.ContainsKey(index))
+			if(!Engine.Scenes.ContainsKey(index))
 			{
 				Debug.Log("Level " + index + " couldn't be loaded because it has not been added to the build settings.");
 				return null;

@@ -45,7 +45,7 @@ namespace UnityEngine
 		{
 			N.Vector3 from = N.Vector3.Normalize(fromDirection), to = N.Vector3.Normalize(toDirection);
 			N.Vector3 axis = N.Vector3.Cross(from, to);
-			if (axis.LengthSquared() < 1e-12f)
+			if(axis.LengthSquared() < 1e-12f)
 				axis = N.Vector3.Cross(from, Math.Abs(from.X) < 0.9f ? N.Vector3.UnitX : N.Vector3.UnitY);
 			return N.Quaternion.CreateFromAxisAngle(N.Vector3.Normalize(axis), (float)Math.Acos(Math.Clamp(N.Vector3.Dot(from, to), -1f, 1f)));
 		}

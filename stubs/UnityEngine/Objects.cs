@@ -27,11 +27,11 @@ namespace UnityEngine
 		{
 			o.destroyed = true;
 			GameObject g = o as GameObject;
-			if (g is null)
+			if(g is null)
 				return;
-			foreach (Component c in g.components)
+			foreach(Component c in g.components)
 				c.destroyed = true;
-			foreach (Transform child in g.transform.children.ToList())
+			foreach(Transform child in g.transform.children.ToList())
 				Destroy(child.gameObject);
 			g.transform.parent = null;
 			Engine.Objects.Remove(g);
@@ -67,7 +67,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T c = new T { gameObject = this };
-			if (c is Transform)
+			if(c is Transform)
 			{
 				components.Remove(transform);
 				transform = c as Transform;
@@ -84,8 +84,8 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : Component
 		{
 			T found = GetComponent<T>();
-			foreach (Transform child in transform.children)
-				if (found is null && child.gameObject.activeSelf)
+			foreach(Transform child in transform.children)
+				if(found is null && child.gameObject.activeSelf)
 					found = child.gameObject.GetComponentInChildren<T>();
 			return found;
 		}
@@ -100,16 +100,16 @@ namespace UnityEngine
 		/// </summary>
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
-			if (!Engine.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
+			if(!Engine.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.Log("SendMessage " + methodName + " has no receiver!");
 		}
 
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
-			for (Transform t = transform; t is not null; t = t.parent)
+			for(Transform t = transform; t is not null; t = t.parent)
 				received |= Engine.Send(t.gameObject, methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if(!received && options == SendMessageOptions.RequireReceiver)
 				Debug.Log("SendMessage " + methodName + " has no receiver!");
 		}
 	}
@@ -176,10 +176,10 @@ namespace UnityEngine
 			get { return parentTransform; }
 			set
 			{
-				if (parentTransform is not null)
+				if(parentTransform is not null)
 					parentTransform.children.Remove(this);
 				parentTransform = value;
-				if (value is not null)
+				if(value is not null)
 					value.children.Add(this);
 			}
 		}
