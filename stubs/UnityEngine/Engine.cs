@@ -58,7 +58,7 @@ namespace UnityEngine
 			foreach(Routine r in routines.ToList())
 				if(!r.owner)
 					routines.Remove(r);
-				else if(r.frame < frame && time >= r.due - 0.001f)
+				else if(r.frame < frame && time >= r.due)
 					Step(r);
 			keys.Clear();
 		}
@@ -124,8 +124,8 @@ namespace UnityEngine
 			if(!r.steps.MoveNext())
 				return;
 			WaitForSeconds wait = r.steps.Current as WaitForSeconds;
-			// Due is met within 1 ms: the float sum of frame times drifts, and 0.1 s must stay 3 frames.
-			r.due = time + (wait == null ? 0 : wait.seconds);
+			// 1 ms early: the float sum of frame times drifts, and 0.1 s must stay 3 frames.
+			r.due = time + (wait == null ? 0 : wait.seconds) - 0.001f;
 			r.frame = frame;
 			routines.Add(r);
 		}
